@@ -54,7 +54,8 @@ namespace UnityEngine
 
 		static bool Alive(MonoBehaviour b) { return b && b.enabled && b.gameObject.activeInHierarchy; }
 
-		public static void Frame()
+		/// <summary>Runs one frame; true when it ended in loading a scene.</summary>
+		public static bool Frame()
 		{
 			frame++;
 			time += Time.deltaTime;
@@ -68,7 +69,9 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in Running()) Call(b, "OnGUI");
 			foreach (KeyValuePair<Object, double> d in dying.ToArray())
 				if (d.Value <= time) { dying.Remove(d.Key); Kill(d.Key); }
-			if (pending >= 0) Load();
+			if (pending < 0) return false;
+			Load();
+			return true;
 		}
 
 		/// <summary>Runs OnDrawGizmos as the editor's scene view would.</summary>

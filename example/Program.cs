@@ -10,6 +10,7 @@ using UnityEngine.UI;
 public static class Program
 {
 	static BtnController controls;
+	static GameObject[] guns;
 
 	public static void Main()
 	{
@@ -21,20 +22,22 @@ public static class Program
 			string arg = words.Length > 1 ? words[1] : "";
 			KeyCode key;
 			float seconds;
+			Action input = null;
 			switch (words[0])
 			{
-				case "click": Click(arg); break;
-				case "toggle" when arg == "music" || arg == "sound": Flip(arg == "music" ? "Music" : "Sound"); break;
+				case "click": input = () => Click(arg); break;
+				case "toggle" when arg == "music" || arg == "sound": input = () => Flip(arg == "music" ? "Music" : "Sound"); break;
 				case "key" when Enum.TryParse(arg, out key): Engine.keys.Add(key); break;
-				case "fire" when arg == "down" || arg == "up": Fire(arg == "down"); break;
+				case "fire" when arg == "down" || arg == "up": input = () => Fire(arg == "down"); break;
 				case "wait" when float.TryParse(arg, out seconds):
 					for (int i = 1; i < seconds / Engine.Step; i++) Engine.Frame();
 					break;
+				case "aim": input = () => Aim(arg); break;
 				case "look": break;
 				case "quit": return;
 				default: Console.WriteLine("unknown command: " + line); continue;
 			}
-			bool loaded = Engine.Frame();
+			bool loaded = Engine.Frame(input);
 			Engine.keys.Clear();
 			// A scene just loaded shows after its first frame.
 			if (loaded) Engine.Frame();
@@ -58,6 +61,14 @@ public static class Program
 		Toggle toggle = o.GetComponent<Toggle>();
 		toggle.isOn = !toggle.isOn;
 		toggle.onValueChanged();
+	}
+
+	/// <summary>Turns the guns to face that enemy, as the player's drag of the turret would.</summary>
+	static void Aim(string name)
+	{
+		GameObject enemy = GameObject.Find(name);
+		if (!enemy || enemy.tag != "Enemy") Console.WriteLine("no enemy " + name);
+		else foreach (GameObject gun in guns) gun.transform.LookAt(enemy.transform);
 	}
 
 	static void Fire(bool down)
@@ -181,8 +192,14 @@ public static class Program
 		game.EnemiesKill = Label("Enemies Killed", hood.transform, "0");
 		game.playerHealthG = Label("Health", hood.transform, "100");
 		game.playerHealthS = Label("Low Health", hood.transform);
-		game.Gun = Gun("Gun");
-		game.RocketGun = Gun("RocketGun");
+		// The dead body is a prefab: kept out of play under an inactive holder, as an asset would be.
+		GameObject body = Make("Dead Body", Make("Prefabs", null, false).transform);
+		body.AddComponent<Animation>();
+		body.AddComponent<PlayAnimations>().deadbody = body.transform;
+		body.AddComponent<DestroyInSeconds>().second = 3;
+		game.Gun = Gun("Gun", 100, 10, body);
+		game.RocketGun = Gun("RocketGun", 100, 20, null);
+		guns = new[] { game.Gun, game.RocketGun };
 
 		MenuManager menus = Make("Menu Manager").AddComponent<MenuManager>();
 		menus.MenuList = new GameObject[5];
@@ -200,6 +217,8 @@ public static class Program
 			for (int j = 0; j < counts[i]; j++)
 			{
 				GameObject enemy = Make((i < 4 ? "Soldier" : "Pirate") + (j + 1), game.Levels[i].transform);
+				enemy.tag = "Enemy";
+				enemy.AddComponent<SphereCollider>().radius = i < 4 ? 1 : 4;
 				double angle = (j - (counts[i] - 1) / 2.0) * 0.4;
 				float distance = i < 4 ? 15 + 10 * j : 150;
 				enemy.transform.position = new Vector3((float)Math.Sin(angle), 0, (float)Math.Cos(angle)) * distance;
@@ -209,11 +228,16 @@ public static class Program
 		}
 	}
 
-	static GameObject Gun(string name)
+	static GameObject Gun(string name, float range, int points, GameObject deadBody)
 	{
 		GameObject gun = Make(name);
 		gun.AddComponent<FiringScript>();
 		Sound(gun, name + "Shot");
+		GunController controller = gun.AddComponent<GunController>();
+		controller.FireButton = controls;
+		controller.Range = range;
+		controller.Points = points;
+		controller.DeadBody = deadBody;
 		return gun;
 	}
 

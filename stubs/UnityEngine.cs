@@ -54,13 +54,15 @@ namespace UnityEngine
 
 		static bool Alive(MonoBehaviour b) { return b && b.enabled && b.gameObject.activeInHierarchy; }
 
-		/// <summary>Runs one frame; true when it ended in loading a scene.</summary>
-		public static bool Frame()
+		/// <summary>Runs one frame, the player's input handled after the Starts as the event
+		/// system's Update would; true when it ended in loading a scene.</summary>
+		public static bool Frame(Action input = null)
 		{
 			frame++;
 			time += Time.deltaTime;
 			MonoBehaviour[] run = Running().ToArray();
 			foreach (MonoBehaviour b in run.Where(b => !b.started && Alive(b))) { b.started = true; Call(b, "Start"); }
+			if (input != null) input();
 			foreach (MonoBehaviour b in run.Where(Alive)) Call(b, "Update");
 			foreach (MonoBehaviour b in run.Where(Alive))
 				foreach (Routine r in b.routines.ToArray())

@@ -78,14 +78,17 @@ public class GameTests : IDisposable
 	{
 		Assert.Contains("2 is locked", Play("click Play", "click 2")[0]);
 		File.WriteAllText(prefs, "Level Complete=6\n");
-		string[] s = Play("click Play", "look", "click 6", "click 2", "look");
+		string[] s = Play("click Play", "look", "click 6", "click 2", "fire down", "look");
 		Assert.Contains("button 5\nbutton 6 (locked)", s[1]);
 		Assert.StartsWith("6 is locked", s[1].Split('\n').Last(l => l != ""));
 		Assert.StartsWith("GamePlay", s[2]);
 		Assert.Equal(5, Number(s[2], "text Total Enemies: "));
 		Assert.Contains("enemy Soldier5", s[2]);
-		s = Play("click Play", "click 5", "look");
+		Assert.Contains("sound Gun playing GunShot", s[2]);
+		s = Play("click Play", "click 5", "fire down", "look");
 		Assert.Equal(2, Number(s[1], "text Total Enemies: "));
+		Assert.Contains("sound RocketGun playing RocketGunShot", s[1]);
+		Assert.DoesNotContain("sound Gun ", s[1]);
 		Assert.Contains("enemy Pirate2 at ", s[1]);
 	}
 
@@ -105,6 +108,26 @@ public class GameTests : IDisposable
 		Assert.EndsWith("Unity ad shown\n", s[2]);
 		Assert.InRange(Number(s[4], "text Health: "), 99.9f, 100);
 		Assert.StartsWith("MainMenu", s[5]);
+	}
+
+	[Fact]
+	public void AimedFireKillsScoresAndCompletesTheLevel()
+	{
+		string[] s = Play("click Play", "click 1", "fire down", "look", "aim Soldier1", "look", "wait 3", "look",
+			"aim Soldier2", "aim Soldier3", "aim Soldier4", "fire up", "wait 1.9", "look", "wait 0.2", "look", "click Next", "look");
+		Assert.Equal(0, Number(s[1], "text Enemies Killed: "));
+		Assert.Equal(1, Number(s[2], "text Enemies Killed: "));
+		Assert.Equal(10, Number(s[2], "text Score: "));
+		Assert.DoesNotContain("enemy Soldier1", s[2]);
+		Assert.Matches("animation Dead Body (Daying_lying|Daying_on_back|Daying_on_belt|Daying_squat|Die_knocked_backward|Die_knocked_forward)\n", s[2]);
+		Assert.DoesNotContain("Dead Body", s[3]);
+		Assert.Equal(4, Number(s[4], "text Enemies Killed: "));
+		Assert.DoesNotContain("sound Gun ", s[4]);
+		Assert.StartsWith("GamePlay, time scale 0\nbutton Next\nbutton Retry\nbutton Menu\n", s[5]);
+		Assert.EndsWith("Unity ad shown\n", s[4]);
+		Assert.Contains("Level Number=2\nLevel Complete=3\n", File.ReadAllText(prefs));
+		Assert.Contains("Best Score=40", File.ReadAllText(prefs));
+		Assert.Equal(5, Number(s[6], "text Total Enemies: "));
 	}
 
 	[Fact]

@@ -20,8 +20,8 @@ public class GameGUI : MonoBehaviour {
 
 	void OnGUI ()
 	{
-		// No crosshair is drawn while a pause, game-over or "LevelUp" object is active.
-		if(GameObject.Find("PauseMenu")|| GameObject.Find("GameOver") || GameObject.Find("LevelUp"))
+		// No crosshair is drawn while the pause, game-over or level-complete menu is active.
+		if(GameObject.Find("PauseMenu")|| GameObject.Find("GameOver") || GameObject.Find("LevelComplete"))
 		{
 			return;
 		}

@@ -131,6 +131,18 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
+	public void CrosshairIsDrawnInPlayOnlyWithNoMenuUp()
+	{
+		string[] s = Play("click Play", "click 1", "look", "click Pause", "look", "click Resume", "fire down",
+			"aim Soldier1", "aim Soldier2", "aim Soldier3", "aim Soldier4", "wait 3", "look", "click Retry", "wait 40", "look");
+		Assert.Contains("crosshair drawn", s[1]);
+		Assert.Contains("button Resume", s[2]);
+		Assert.Contains("button Next", s[3]);
+		Assert.Contains("GamePlay, time scale 0\nbutton Retry\nbutton Menu", s[4]);
+		Assert.All(s.Skip(2), screen => Assert.DoesNotContain("crosshair drawn", screen));
+	}
+
+	[Fact]
 	public void PirateBoatsCloseInAndStopAtTwenty()
 	{
 		File.WriteAllText(prefs, "Level Complete=6\n");

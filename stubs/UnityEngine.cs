@@ -47,7 +47,7 @@ namespace UnityEngine
 			foreach (GameObject o in objects.ToArray()) Wake(o);
 		}
 
-		static IEnumerable<MonoBehaviour> Running()
+		static MonoBehaviour[] Running()
 		{
 			return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToArray();
 		}
@@ -60,7 +60,7 @@ namespace UnityEngine
 		{
 			frame++;
 			time += Time.deltaTime;
-			MonoBehaviour[] run = Running().ToArray();
+			MonoBehaviour[] run = Running();
 			foreach (MonoBehaviour b in run.Where(b => !b.started && Alive(b))) { b.started = true; Call(b, "Start"); }
 			if (input != null) input();
 			foreach (MonoBehaviour b in run.Where(Alive)) Call(b, "Update");

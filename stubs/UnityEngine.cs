@@ -373,9 +373,11 @@ namespace UnityEngine
 			Vector3 a = current.normalized, b = target.normalized;
 			double angle = Math.Acos(Math.Max(-1, Math.Min(1, Dot(a, b))));
 			float length = current.magnitude + Math.Max(-maxMagnitudeDelta, Math.Min(maxMagnitudeDelta, target.magnitude - current.magnitude));
-			if (angle < 1e-6) return a * length;
-			double t = Math.Min(1, maxRadiansDelta / angle), s = Math.Sin(angle);
-			return (a * (float)(Math.Sin((1 - t) * angle) / s) + b * (float)(Math.Sin(t * angle) / s)).normalized * length;
+			// Turned in the plane of both; a target straight behind is reached by turning about up.
+			Vector3 side = b - a * Dot(a, b);
+			if (side.magnitude < 1e-6) side = Cross(up, a);
+			double turn = Math.Min(maxRadiansDelta, angle);
+			return (a * (float)Math.Cos(turn) + side.normalized * (float)Math.Sin(turn)).normalized * length;
 		}
 
 		public override string ToString() { return string.Format("({0:0.0}, {1:0.0}, {2:0.0})", x, y, z); }

@@ -61,8 +61,8 @@ public class EnemyAI : MonoBehaviour {
 			Spark.SetActive(true);
 			Myself.animation.Play("Fire_standing");
 			PlayerinRange=true;
-			// isFiring is never set true again here, so only one firing loop is started per
-			// soldier.
+			// isFiring is set true again only when the firing loop has ended, so one loop runs
+			// per soldier.
 			if(isFiring)
 			{
 				EnemyFiring();
@@ -79,6 +79,7 @@ public class EnemyAI : MonoBehaviour {
 		{
 			Spark.SetActive(false);
 			Myself.animation.Play(randomAnim);
+			PlayerinRange=false;
 			
 			audio.Stop();
 		}
@@ -98,8 +99,8 @@ public class EnemyAI : MonoBehaviour {
 
 
     /// <summary>
-    /// Plays a shot every 0.5 s and keeps going while PlayerinRange is true; PlayerinRange is never
-    /// reset to false here.
+    /// Plays a shot every 0.5 s and keeps going while PlayerinRange is true; once the player is out
+    /// of range the loop ends and the next time in range starts a new one.
     /// </summary>
     IEnumerator EnemyFire()
     {
@@ -109,6 +110,10 @@ public class EnemyAI : MonoBehaviour {
         if (PlayerinRange)
         {
             EnemyFiring();
+        }
+        else
+        {
+            isFiring=true;
         }
     }
 

@@ -54,8 +54,8 @@ public class GameManagement : MonoBehaviour {
         Advertisement.Initialize("YOUR_UNITY_ADS_GAME_ID");
 		isUp=false;
 		isDead=false;
-		// isCompleted starts true and is cleared after the first MissionComplete, so the
-		// coroutine's completion work runs only once.
+		// isCompleted starts true and is cleared when the first MissionComplete starts, so the
+		// coroutine runs only once.
 		isCompleted=true;
 		Time.timeScale=1;
 		if(Application.loadedLevelName=="GamePlay")
@@ -102,9 +102,8 @@ public class GameManagement : MonoBehaviour {
 
 		if(Application.loadedLevelName=="GamePlay")
 		{
-			// Update keeps starting MissionComplete every frame during its 2-second wait, so more
-			// than one instance can run; isCompleted only stops new starts once the first has
-			// finished.
+			// isCompleted is cleared as MissionComplete starts, so its 2-second wait does not start
+			// more instances.
 			if(EnemiesDied==totalTargets && !isUp && !isDead)
 			{
 				if(!isCompleted)
@@ -112,6 +111,7 @@ public class GameManagement : MonoBehaviour {
 					return;
 				}
 				StartCoroutine("MissionComplete");
+				isCompleted=false;
 			}
 		}
 		
@@ -228,8 +228,8 @@ public class GameManagement : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Levels 1-4 use Gun and 5-8 use RocketGun; the Levels array needs at least 8 entries. For
-	/// level 9 or above, targetEnemies keeps its current value.
+	/// Levels 1-4 use Gun and 5-8 use RocketGun; the Levels array needs at least 8 entries. Level 9,
+	/// reached by Next after level 8, plays level 1.
 	/// </summary>
 	void SetLevels()
 	{
@@ -291,7 +291,9 @@ public class GameManagement : MonoBehaviour {
 		}
 		else if(PlayerPrefs.GetInt("Level Number")==9)
 		{
-			
+			// Past the last level play starts again from level 1.
+			PlayerPrefs.SetInt("Level Number",1);
+			SetLevels();
 		}
 
 		// Mission completion compares EnemiesDied against this total.

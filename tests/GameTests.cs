@@ -128,6 +128,11 @@ public class GameTests : IDisposable
 		Assert.Contains("Level Number=2\nLevel Complete=3\n", File.ReadAllText(prefs));
 		Assert.Contains("Best Score=40", File.ReadAllText(prefs));
 		Assert.Equal(5, Number(s[6], "text Total Enemies: "));
+		File.WriteAllText(prefs, "Level Complete=9\n");
+		s = Play("click Play", "click 8", "wait 10", "fire down", "aim Pirate1", "aim Pirate2", "aim Pirate3", "aim Pirate4",
+			"aim Pirate5", "wait 2.1", "click Next", "look");
+		Assert.Equal(4, Number(s[1], "text Total Enemies: "));
+		Assert.Contains("enemy Soldier4", s[1]);
 	}
 
 	[Fact]

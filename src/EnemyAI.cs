@@ -47,10 +47,10 @@ public class EnemyAI : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
 	{
-		RayCasting();
+		CheckPlayerRange();
 	}
 
-	void RayCasting()
+	void CheckPlayerRange()
 	{
 		float distance =Vector3.Distance(Myself.position,Player.transform.position);
 
